@@ -137,8 +137,8 @@ public class HorseScene
         }
         Trigger(s.rider, "Final_Point");
         s.Report("Final_Point");
-        Run(3);
-        s.Report("3 s later");
+        Run(4);
+        s.Report("4 s later");
         var rescued = s.gm.Escape_People1[horse];
         rescued.GetComponent<Character_Run>().Run();
         Host.ReleaseKey(KeyCode.Escape);
