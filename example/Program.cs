@@ -1,6 +1,7 @@
 // Does the engine's part for the game's scripts: builds a level's objects in code as its scene
 // would, runs frames at 1/60 s on the engine stand-in (stubs/) and fires the triggers.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -55,6 +56,9 @@ public class HorseScene
     public rotator spinner;
 
     public GameObject[] Rings => (GameObject[])typeof(Levels_Rings).GetField("Level_" + (gm.levels + 1)).GetValue(rings);
+
+    public IEnumerable<GameObject> ActiveHeroes =>
+        typeof(EnemySuperhero_Selection).GetFields().SelectMany(f => (GameObject[])f.GetValue(heroes)).Where(h => h.activeSelf);
 
     public HorseScene(int level, int horse)
     {
@@ -154,8 +158,7 @@ public class HorseScene
         Console.WriteLine($"rings on {On(Rings)}, finish lines on {On(gm.Finish_Line)}, park_int1 {gm.park_int1}, run {gm.run}, success {gm.success}, fail {gm.fail}; rider at {rider.transform.position}");
         foreach (var c in gm.Escape_People.Concat(gm.Thief_Peoplerun).Where(c => c.activeSelf))
             Console.WriteLine($"{c.name} at {c.transform.position} plays {c.GetComponent<Animation>()?.playing ?? c.GetComponent<Animator>().playing}");
-        var active = typeof(EnemySuperhero_Selection).GetFields().SelectMany(f => (GameObject[])f.GetValue(heroes)).Where(h => h.activeSelf);
-        Console.WriteLine($"heroes {string.Join(" ", active.Select(h => h.name))}; cutscene thief {On(gm.Thief_People)} camera {On(gm.Camera_view)}; follow cams {On(gm.Players_Horses_Cams)}, rotate cams {On(gm.Players_Horses_RotateCams)}, rescued {On(gm.Escape_People1)}");
+        Console.WriteLine($"heroes {string.Join(" ", ActiveHeroes.Select(h => h.name))}; cutscene thief {On(gm.Thief_People)} camera {On(gm.Camera_view)}; follow cams {On(gm.Players_Horses_Cams)}, rotate cams {On(gm.Players_Horses_RotateCams)}, rescued {On(gm.Escape_People1)}");
         Console.WriteLine($"train at {train.transform.position}; rotator faces {spinner.transform.rotation * Vector3.forward}; quit {Host.quit}");
     }
 }

@@ -10,16 +10,18 @@ using static Scene;
 public abstract class OnEmptyScene
 {
     protected OnEmptyScene() => Host.Reset();
-}
 
-public class HorseLevelTests : OnEmptyScene
-{
-    static HorseScene Level(int level, int horse = 0)
+    // A horse level after its first frame.
+    protected static HorseScene Level(int level, int horse = 0)
     {
         var s = new HorseScene(level, horse);
         Host.Frame(1 / 60f);
         return s;
     }
+}
+
+public class HorseLevelTests : OnEmptyScene
+{
 
     [Fact]
     public void Collide_on_a_ring_level_reveals_the_ring_moves_the_rider_and_gives_play()
@@ -149,8 +151,7 @@ public class HorseLevelTests : OnEmptyScene
         var s = new HorseScene(level, 0);
         gameplay.count = horse;
         Host.Frame(1 / 60f);
-        var active = typeof(EnemySuperhero_Selection).GetFields().SelectMany(f => (GameObject[])f.GetValue(s.heroes)).Where(h => h.activeSelf);
-        Assert.Equal(heroes, string.Join(" ", active.Select(h => h.name)));
+        Assert.Equal(heroes, string.Join(" ", s.ActiveHeroes.Select(h => h.name)));
     }
 
     [Fact]

@@ -86,8 +86,7 @@ public class VehicleAndPluginTests : OnEmptyScene
     public void Back_key_quits_when_the_ad_plugin_does_not_handle_it()
     {
         StartAppWrapper.adRequested = false;
-        new HorseScene(0, 0);
-        Host.Frame(1 / 60f);
+        Level(0);
         Assert.True(StartAppWrapper.adRequested);
         Host.Frame(1 / 60f);
         Assert.False(Host.quit);
@@ -99,8 +98,7 @@ public class VehicleAndPluginTests : OnEmptyScene
     [Fact]
     public void Enemy_horse_finds_the_game_manager()
     {
-        var s = new HorseScene(0, 0);
-        Host.Frame(1 / 60f);
+        var s = Level(0);
         var horse = (Enemy_Horse)Object.FindObjectOfType(typeof(Enemy_Horse));
         Assert.Same(s.gm, typeof(Enemy_Horse).GetField("Gameplay", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(horse));
     }
