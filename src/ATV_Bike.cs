@@ -39,10 +39,10 @@ public class ATV_Bike : MonoBehaviour {
 		if (col.gameObject.tag == "Cam_Height_H") 							//Tag Access.
 		{
 			// Angle changes at once, but height and distance follow only after the coroutine's 0.2
-			// s delay. Nothing stops a running height coroutine, so crossing H then L quickly
-			// leaves both writing the camera each frame.
+			// s delay. The opposite height coroutine is stopped first, so only one writes the camera.
 			ATVCam.GetComponent<VehicleCamera>().Angle = 45.0f;				//Increasing the Angle of Vehicle Camera.
-			StartCoroutine (CamPositions ());								//Increasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositions1");								//Stopping the Decrease, if running.
+			StartCoroutine ("CamPositions");								//Increasing the Height and Distance of Vehicle Camera.
 			// Only element 0 of each label array is used, so an empty array throws here.
 			VehicleCam_H1 [0].SetActive (false);							//Height Text "H" Hide.
 			VehicleCam_L1 [0].SetActive (true);								//Height Text "L" Show.
@@ -50,7 +50,8 @@ public class ATV_Bike : MonoBehaviour {
 		if (col.gameObject.tag == "Cam_Height_L") 							//Tag Access.
 		{
 			ATVCam.GetComponent<VehicleCamera>().Angle = 20.0f;				//Decreasing the Angle of Vehicle Camera.
-			StartCoroutine (CamPositions1 ());								//Dacreasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositions");								//Stopping the Increase, if running.
+			StartCoroutine ("CamPositions1");								//Dacreasing the Height and Distance of Vehicle Camera.
 			VehicleCam_L1 [0].SetActive (false);							//Height Text "L" Hide.
 			VehicleCam_H1 [0].SetActive (true);								//Height Text "H" Show.
 		}
@@ -58,14 +59,16 @@ public class ATV_Bike : MonoBehaviour {
 		if (col.gameObject.tag == "Cam_Height_H1") 							//Tag Access.
 		{
 			ATVCam.GetComponent<VehicleCamera>().Angle = 45.0f;				//Increasing the Angle of Vehicle Camera.
-			StartCoroutine (CamPositions ());								//Increasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositions1");								//Stopping the Decrease, if running.
+			StartCoroutine ("CamPositions");								//Increasing the Height and Distance of Vehicle Camera.
 			VehicleCam_H2 [0].SetActive (false);							//Height Text "H" Hide.
 			VehicleCam_L2 [0].SetActive (true);								//Height Text "L" Show.
 		}
 		if (col.gameObject.tag == "Cam_Height_L1") 							//Tag Access.
 		{
 			ATVCam.GetComponent<VehicleCamera>().Angle = 20.0f;				//Decreasing the Angle of Vehicle Camera.
-			StartCoroutine (CamPositions1 ());								//Dacreasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositions");								//Stopping the Increase, if running.
+			StartCoroutine ("CamPositions1");								//Dacreasing the Height and Distance of Vehicle Camera.
 			VehicleCam_L2 [0].SetActive (false);							//Height Text "L" Hide.
 			VehicleCam_H2 [0].SetActive (true);								//Height Text "H" Show.
 			if(GamePlay.levels>=5)
@@ -143,8 +146,8 @@ public class ATV_Bike : MonoBehaviour {
 		yield return new WaitForSeconds(0.2f);								//Wait Time.
 		float i = 3.0f;														//Height Limit from Start.
 		float j = 11.0f;													//Distance Limit from Start.
-		// Height climbs from 3 to 15 in 0.075 steps, about 161 passes. Distance ends near 11 + 160
-		// × 0.038 ≈ 17.1, so it stays under 21.
+		// Height climbs from 3 to 15 in 0.075 steps, about 161 passes, and distance from 11 to 21 in
+		// step with it, where the decrease starts.
 		while (i <= 15.0f)													//Check Height.
 		{
 			// A wait shorter than a frame resumes on the next frame, so this is one step per
@@ -156,7 +159,7 @@ public class ATV_Bike : MonoBehaviour {
 				ATVCam.GetComponent<VehicleCamera>().distance = j;			//Assigning Value to Distance.
 			}
 			i += 0.075f;														//Increasing Height Limit.
-			j += 0.038f;														//Increasing Distance Limit.
+			j += 0.0625f;														//Increasing Distance Limit.
 		}
 	}
 	//Vehicle Camera Decrease Positions on Height "H".
@@ -165,7 +168,7 @@ public class ATV_Bike : MonoBehaviour {
 		yield return new WaitForSeconds(0.2f);								//Wait Time.
 		float i = 15.0f;													//Height Limit from Start.
 		float j = 21.0f;													//Distance Limit from Start.
-		// Height falls from 15 to 3. Distance ends near 21 − 6.08 ≈ 14.9, still above 11.
+		// Height falls from 15 to 3 and distance from 21 to 11, where the increase starts.
 		while (i >= 3.0f)													//Check Height.
 		{
 			yield return new WaitForSeconds(0.015f);							//Wait Time.
@@ -175,7 +178,7 @@ public class ATV_Bike : MonoBehaviour {
 				ATVCam.GetComponent<VehicleCamera>().distance = j;			//Assigning Value to Distance.
 			}
 			i -= 0.075f;														//Dncreasing Height Limit.
-			j -= 0.038f;														//Dncreasing Distance Limit.
+			j -= 0.0625f;														//Dncreasing Distance Limit.
 		}
 	}
 }

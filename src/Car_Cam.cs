@@ -38,7 +38,8 @@ public class Car_Cam : MonoBehaviour {
 		if (col.gameObject.tag == "Cam_Height_H") 							//Tag Access.
 		{
 			CarCam.GetComponent<VehicleCamera>().Angle = 45.0f;				//Increasing the Angle of Vehicle Camera.
-			StartCoroutine (CamPositions ());								//Increasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositions1");								//Stopping the Decrease, if running.
+			StartCoroutine ("CamPositions");								//Increasing the Height and Distance of Vehicle Camera.
 			// Each label array needs at least one element, because only index 0 is toggled.
 			VehicleCam_H1 [0].SetActive (false);							//Height Text "H" Hide.
 			VehicleCam_L1 [0].SetActive (true);								//Height Text "L" Show.
@@ -46,7 +47,8 @@ public class Car_Cam : MonoBehaviour {
 		if (col.gameObject.tag == "Cam_Height_L") 							//Tag Access.
 		{
 			CarCam.GetComponent<VehicleCamera>().Angle = 20.0f;				//Decreasing the Angle of Vehicle Camera.
-			StartCoroutine (CamPositions1 ());								//Dacreasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositions");								//Stopping the Increase, if running.
+			StartCoroutine ("CamPositions1");								//Dacreasing the Height and Distance of Vehicle Camera.
 			VehicleCam_L1 [0].SetActive (false);							//Height Text "L" Hide.
 			VehicleCam_H1 [0].SetActive (true);								//Height Text "H" Show.
 		}
@@ -54,14 +56,16 @@ public class Car_Cam : MonoBehaviour {
 		if (col.gameObject.tag == "Cam_Height_H1") 							//Tag Access.
 		{
 			CarCam.GetComponent<VehicleCamera>().Angle = 45.0f;				//Increasing the Angle of Vehicle Camera.
-			StartCoroutine (CamPositions ());								//Increasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositions1");								//Stopping the Decrease, if running.
+			StartCoroutine ("CamPositions");								//Increasing the Height and Distance of Vehicle Camera.
 			VehicleCam_H2 [0].SetActive (false);							//Height Text "H" Hide.
 			VehicleCam_L2 [0].SetActive (true);								//Height Text "L" Show.
 		}
 		if (col.gameObject.tag == "Cam_Height_L1") 							//Tag Access.
 		{
 			CarCam.GetComponent<VehicleCamera>().Angle = 20.0f;				//Decreasing the Angle of Vehicle Camera.
-			StartCoroutine (CamPositions1 ());								//Dacreasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositions");								//Stopping the Increase, if running.
+			StartCoroutine ("CamPositions1");								//Dacreasing the Height and Distance of Vehicle Camera.
 			VehicleCam_L2 [0].SetActive (false);							//Height Text "L" Hide.
 			VehicleCam_H2 [0].SetActive (true);								//Height Text "H" Show.
 		}

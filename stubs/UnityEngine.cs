@@ -78,6 +78,10 @@ namespace UnityEngine
         // Runs to the first yield at once; the host resumes it when its wait has passed.
         public void StartCoroutine(IEnumerator routine) => Host.Resume(routine);
 
+        // By name, so that StopCoroutine with that name can drop it.
+        public void StartCoroutine(string methodName) => Host.Resume((IEnumerator)Host.Call(this, methodName), this, methodName);
+        public void StopCoroutine(string methodName) => Host.waiting.RemoveAll(w => w.owner == this && w.name == methodName);
+
         public static void print(object message) => Console.WriteLine(message);
     }
 
@@ -201,7 +205,7 @@ namespace UnityEngine
     public static class Host
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        static readonly List<(IEnumerator routine, float due)> waiting = new List<(IEnumerator, float)>();
+        internal static readonly List<(IEnumerator routine, float due, object owner, string name)> waiting = new List<(IEnumerator, float, object, string)>();
         static KeyCode pending;
         internal static KeyCode released;
         public static bool quit { get; internal set; }
@@ -240,18 +244,18 @@ namespace UnityEngine
             var due = waiting.FindAll(w => Time.time >= w.due);
             waiting.RemoveAll(w => Time.time >= w.due);
             foreach (var w in due)
-                Resume(w.routine);
+                Resume(w.routine, w.owner, w.name);
         }
 
-        internal static void Resume(IEnumerator routine)
+        internal static void Resume(IEnumerator routine, object owner = null, string name = null)
         {
             if (routine.MoveNext())
-                waiting.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0f)));
+                waiting.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0f), owner, name));
         }
 
-        internal static void Call(object target, string method, params object[] args)
+        internal static object Call(object target, string method, params object[] args)
         {
-            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, args);
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, args);
         }
     }
 }

@@ -14,7 +14,7 @@ public class VehicleAndPluginTests : OnEmptyScene
     }
 
     [Theory]
-    [InlineData(false, 15f, 17.08f, 14.92f)]
+    [InlineData(false, 15f, 21f, 11f)]
     [InlineData(true, 20f, 28f, 16f)]
     public void Height_zones_set_the_angle_at_once_step_height_and_distance_and_swap_the_labels(bool car, float top, float far, float near)
     {
