@@ -74,32 +74,28 @@ public class Player_Horse : MonoBehaviour
                 {
                     StartCoroutine(Prefabs1());
                     level_ring.Level_3[4].SetActive(true);
-                    string message = "Escape the Civilian From Danger";
-                    Gameplay.ins_text1.text = message.ToString();
+                    Gameplay.ins_text1.text = "Escape the Civilian From Danger";
                 }
 
                 if (Gameplay.levels == 4)
                 {
                     StartCoroutine(Prefabs2());
                     Gameplay.Finish_Line[4].SetActive(true);
-                    string message = "Escape the Civilian From Thief";
-                    Gameplay.ins_text1.text = message.ToString();
+                    Gameplay.ins_text1.text = "Escape the Civilian From Thief";
                 }
 
                 if (Gameplay.levels == 7)
                 {
                     StartCoroutine(Prefabs1());
                     level_ring.Level_8[4].SetActive(true);
-                    string message = "Escape the Civilian From Danger";
-                    Gameplay.ins_text1.text = message.ToString();
+                    Gameplay.ins_text1.text = "Escape the Civilian From Danger";
                 }
 
                 if (Gameplay.levels == 9)
                 {
                     StartCoroutine(Prefabs2());
                     Gameplay.Finish_Line[9].SetActive(true);
-                    string message = "Escape the Civilian From Thief";
-                    Gameplay.ins_text1.text = message.ToString();
+                    Gameplay.ins_text1.text = "Escape the Civilian From Thief";
                 }
 
                 Gameplay.park_int1++;
