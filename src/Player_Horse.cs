@@ -37,7 +37,7 @@ public class Player_Horse : MonoBehaviour
         if (hit.gameObject.tag == "Collide")
         {
             // On plain ring levels the collide point reveals element 2 of that level's ring array,
-            // bumps park_int1 and moves the rider through Prefabs.
+            // bumps park_int1 and moves the rider through RingIntro.
             if (Gameplay.levels == 0 || Gameplay.levels == 3 || Gameplay.levels == 5 || Gameplay.levels == 8)
             {
                 if (Gameplay.levels == 0)
@@ -63,7 +63,7 @@ public class Player_Horse : MonoBehaviour
                 // park_int1 is the shared ring progress, so bumping it here changes which ring the
                 // next "Ring" hit destroys.
                 Gameplay.park_int1++;
-                StartCoroutine(Prefabs());
+                StartCoroutine(RingIntro());
             }
 
             // On rescue levels, 2 and 7 show the danger message and 4 and 9 the thief message, and
@@ -72,28 +72,28 @@ public class Player_Horse : MonoBehaviour
             {
                 if (Gameplay.levels == 2)
                 {
-                    StartCoroutine(Prefabs1());
+                    StartCoroutine(DangerIntro());
                     level_ring.Level_3[4].SetActive(true);
                     Gameplay.ins_text1.text = "Escape the Civilian From Danger";
                 }
 
                 if (Gameplay.levels == 4)
                 {
-                    StartCoroutine(Prefabs2());
+                    StartCoroutine(ThiefIntro());
                     Gameplay.Finish_Line[4].SetActive(true);
                     Gameplay.ins_text1.text = "Escape the Civilian From Thief";
                 }
 
                 if (Gameplay.levels == 7)
                 {
-                    StartCoroutine(Prefabs1());
+                    StartCoroutine(DangerIntro());
                     level_ring.Level_8[4].SetActive(true);
                     Gameplay.ins_text1.text = "Escape the Civilian From Danger";
                 }
 
                 if (Gameplay.levels == 9)
                 {
-                    StartCoroutine(Prefabs2());
+                    StartCoroutine(ThiefIntro());
                     Gameplay.Finish_Line[9].SetActive(true);
                     Gameplay.ins_text1.text = "Escape the Civilian From Thief";
                 }
@@ -124,7 +124,7 @@ public class Player_Horse : MonoBehaviour
             if (Gameplay.levels == 2)
             {
                 Gameplay.CutScene_Canvas.SetActive(true);
-                StartCoroutine(Prefabs3());
+                StartCoroutine(FinishCutscene());
                 Gameplay.Finish_Line[2].SetActive(false);
             }
 
@@ -139,7 +139,7 @@ public class Player_Horse : MonoBehaviour
             if (Gameplay.levels == 7)
             {
                 Gameplay.CutScene_Canvas.SetActive(true);
-                StartCoroutine(Prefabs3());
+                StartCoroutine(FinishCutscene());
                 Gameplay.Finish_Line[Gameplay.levels].SetActive(false);
             }
             
@@ -348,7 +348,7 @@ public class Player_Horse : MonoBehaviour
     /// Ring-level intro. It shows 1.5 s on CutScene_Canvas, then moves the rider to this level's
     /// start prefab under CutScene1_Canvas, waits 1.5 s more and starts Levels_Ins1, 3 s in all.
     /// </summary>
-    IEnumerator Prefabs()
+    IEnumerator RingIntro()
     {
         yield return new WaitForSeconds(1.5f);
         Gameplay.CutScene_Canvas.SetActive(false);
@@ -366,10 +366,10 @@ public class Player_Horse : MonoBehaviour
     }
 
     /// <summary>
-    /// Finish cutscene for levels 2 and 7. It uses the same two 1.5 s cards as Prefabs but neither
-    /// moves the rider nor calls Levels_Ins1.
+    /// Finish cutscene for levels 2 and 7. It uses the same two 1.5 s cards as RingIntro but
+    /// neither moves the rider nor calls Levels_Ins1.
     /// </summary>
-    IEnumerator Prefabs3()
+    IEnumerator FinishCutscene()
     {
         yield return new WaitForSeconds(1.5f);
         Gameplay.CutScene_Canvas.SetActive(false);
@@ -410,7 +410,7 @@ public class Player_Horse : MonoBehaviour
     /// Danger-rescue intro for levels 2 and 7. It shows two 1.5 s cards and then starts
     /// Levels_Ins1, and the rider stays where it is.
     /// </summary>
-    IEnumerator Prefabs1()
+    IEnumerator DangerIntro()
     {
         yield return new WaitForSeconds(1.5f);
         Gameplay.CutScene_Canvas.SetActive(false);
@@ -428,7 +428,7 @@ public class Player_Horse : MonoBehaviour
     /// restore the camera, a 1.25 s card and Levels_Ins1, and 1 s later the running thief, about
     /// 8.75 s in all.
     /// </summary>
-    IEnumerator Prefabs2()
+    IEnumerator ThiefIntro()
     {
         yield return new WaitForSeconds(1.5f);
         Gameplay.CutScene_Canvas.SetActive(false);
