@@ -41,8 +41,8 @@ public class ATV_Bike : MonoBehaviour {
 			// Angle changes at once, but height and distance follow only after the coroutine's 0.2
 			// s delay. The opposite height coroutine is stopped first, so only one writes the camera.
 			ATVCam.GetComponent<VehicleCamera>().Angle = 45.0f;				//Increasing the Angle of Vehicle Camera.
-			StopCoroutine ("CamPositions1");								//Stopping the Decrease, if running.
-			StartCoroutine ("CamPositions");								//Increasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositionsDown");								//Stopping the Decrease, if running.
+			StartCoroutine ("CamPositionsUp");								//Increasing the Height and Distance of Vehicle Camera.
 			// Only element 0 of each label array is used, so an empty array throws here.
 			VehicleCam_H1 [0].SetActive (false);							//Height Text "H" Hide.
 			VehicleCam_L1 [0].SetActive (true);								//Height Text "L" Show.
@@ -50,8 +50,8 @@ public class ATV_Bike : MonoBehaviour {
 		if (col.gameObject.tag == "Cam_Height_L") 							//Tag Access.
 		{
 			ATVCam.GetComponent<VehicleCamera>().Angle = 20.0f;				//Decreasing the Angle of Vehicle Camera.
-			StopCoroutine ("CamPositions");								//Stopping the Increase, if running.
-			StartCoroutine ("CamPositions1");								//Dacreasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositionsUp");								//Stopping the Increase, if running.
+			StartCoroutine ("CamPositionsDown");							//Dacreasing the Height and Distance of Vehicle Camera.
 			VehicleCam_L1 [0].SetActive (false);							//Height Text "L" Hide.
 			VehicleCam_H1 [0].SetActive (true);								//Height Text "H" Show.
 		}
@@ -59,16 +59,16 @@ public class ATV_Bike : MonoBehaviour {
 		if (col.gameObject.tag == "Cam_Height_H1") 							//Tag Access.
 		{
 			ATVCam.GetComponent<VehicleCamera>().Angle = 45.0f;				//Increasing the Angle of Vehicle Camera.
-			StopCoroutine ("CamPositions1");								//Stopping the Decrease, if running.
-			StartCoroutine ("CamPositions");								//Increasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositionsDown");								//Stopping the Decrease, if running.
+			StartCoroutine ("CamPositionsUp");								//Increasing the Height and Distance of Vehicle Camera.
 			VehicleCam_H2 [0].SetActive (false);							//Height Text "H" Hide.
 			VehicleCam_L2 [0].SetActive (true);								//Height Text "L" Show.
 		}
 		if (col.gameObject.tag == "Cam_Height_L1") 							//Tag Access.
 		{
 			ATVCam.GetComponent<VehicleCamera>().Angle = 20.0f;				//Decreasing the Angle of Vehicle Camera.
-			StopCoroutine ("CamPositions");								//Stopping the Increase, if running.
-			StartCoroutine ("CamPositions1");								//Dacreasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositionsUp");								//Stopping the Increase, if running.
+			StartCoroutine ("CamPositionsDown");							//Dacreasing the Height and Distance of Vehicle Camera.
 			VehicleCam_L2 [0].SetActive (false);							//Height Text "L" Hide.
 			VehicleCam_H2 [0].SetActive (true);								//Height Text "H" Show.
 			if(GamePlay.levels>=5)
@@ -92,7 +92,7 @@ public class ATV_Bike : MonoBehaviour {
 		if (col.gameObject.tag == "FailCollider")							//Tag Access.
 		{
 			GamePlay.Player_Control.SetActive(false);						//Player Controller Off.
-			StartCoroutine(ControlFreeze1());								//Camera Rotation and Player Freeze.
+			StartCoroutine(ControlFreezeOnFail());							//Camera Rotation and Player Freeze.
 			if (GamePlay.success_canvas == false)							//Check Success for Fail Scenario.
 			{
 				GamePlay.fail_canvas = true;								//Panel for Fail.
@@ -108,7 +108,7 @@ public class ATV_Bike : MonoBehaviour {
 		if (col.gameObject.tag == "FailCollider")							//Tag Access.
 		{
 			GamePlay.Player_Control.SetActive(false);						//Player Controller Off.
-			StartCoroutine(ControlFreeze1());								//Camera Rotation and Player Freeze.
+			StartCoroutine(ControlFreezeOnFail());							//Camera Rotation and Player Freeze.
 			if (GamePlay.success_canvas == false)							//Check Success for Fail Scenario.
 			{
 				GamePlay.fail_canvas = true;								//Panel for Fail.
@@ -130,7 +130,7 @@ public class ATV_Bike : MonoBehaviour {
 		gameObject.GetComponent<Rigidbody>().constraints=RigidbodyConstraints.FreezeAll;	//Rigidbody Freeze.
 	}
 	//Freeze Camera and Player on Fail.
-	IEnumerator ControlFreeze1()											
+	IEnumerator ControlFreezeOnFail()										
 	{
 		yield return new WaitForSeconds(1f);								//Wait Time.
 		ATVCam.SetActive(false);											//Main Vehicle Camera Off.
@@ -141,7 +141,7 @@ public class ATV_Bike : MonoBehaviour {
 	}
 
 	//Vehicle Camera Increase Positions on Height "L".
-	IEnumerator CamPositions()												
+	IEnumerator CamPositionsUp()											
 	{
 		yield return new WaitForSeconds(0.2f);								//Wait Time.
 		float i = 3.0f;														//Height Limit from Start.
@@ -163,7 +163,7 @@ public class ATV_Bike : MonoBehaviour {
 		}
 	}
 	//Vehicle Camera Decrease Positions on Height "H".
-	IEnumerator CamPositions1()												
+	IEnumerator CamPositionsDown()											
 	{
 		yield return new WaitForSeconds(0.2f);								//Wait Time.
 		float i = 15.0f;													//Height Limit from Start.

@@ -38,8 +38,8 @@ public class Car_Cam : MonoBehaviour {
 		if (col.gameObject.tag == "Cam_Height_H") 							//Tag Access.
 		{
 			CarCam.GetComponent<VehicleCamera>().Angle = 45.0f;				//Increasing the Angle of Vehicle Camera.
-			StopCoroutine ("CamPositions1");								//Stopping the Decrease, if running.
-			StartCoroutine ("CamPositions");								//Increasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositionsDown");								//Stopping the Decrease, if running.
+			StartCoroutine ("CamPositionsUp");								//Increasing the Height and Distance of Vehicle Camera.
 			// Each label array needs at least one element, because only index 0 is toggled.
 			VehicleCam_H1 [0].SetActive (false);							//Height Text "H" Hide.
 			VehicleCam_L1 [0].SetActive (true);								//Height Text "L" Show.
@@ -47,8 +47,8 @@ public class Car_Cam : MonoBehaviour {
 		if (col.gameObject.tag == "Cam_Height_L") 							//Tag Access.
 		{
 			CarCam.GetComponent<VehicleCamera>().Angle = 20.0f;				//Decreasing the Angle of Vehicle Camera.
-			StopCoroutine ("CamPositions");								//Stopping the Increase, if running.
-			StartCoroutine ("CamPositions1");								//Dacreasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositionsUp");								//Stopping the Increase, if running.
+			StartCoroutine ("CamPositionsDown");							//Dacreasing the Height and Distance of Vehicle Camera.
 			VehicleCam_L1 [0].SetActive (false);							//Height Text "L" Hide.
 			VehicleCam_H1 [0].SetActive (true);								//Height Text "H" Show.
 		}
@@ -56,16 +56,16 @@ public class Car_Cam : MonoBehaviour {
 		if (col.gameObject.tag == "Cam_Height_H1") 							//Tag Access.
 		{
 			CarCam.GetComponent<VehicleCamera>().Angle = 45.0f;				//Increasing the Angle of Vehicle Camera.
-			StopCoroutine ("CamPositions1");								//Stopping the Decrease, if running.
-			StartCoroutine ("CamPositions");								//Increasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositionsDown");								//Stopping the Decrease, if running.
+			StartCoroutine ("CamPositionsUp");								//Increasing the Height and Distance of Vehicle Camera.
 			VehicleCam_H2 [0].SetActive (false);							//Height Text "H" Hide.
 			VehicleCam_L2 [0].SetActive (true);								//Height Text "L" Show.
 		}
 		if (col.gameObject.tag == "Cam_Height_L1") 							//Tag Access.
 		{
 			CarCam.GetComponent<VehicleCamera>().Angle = 20.0f;				//Decreasing the Angle of Vehicle Camera.
-			StopCoroutine ("CamPositions");								//Stopping the Increase, if running.
-			StartCoroutine ("CamPositions1");								//Dacreasing the Height and Distance of Vehicle Camera.
+			StopCoroutine ("CamPositionsUp");								//Stopping the Increase, if running.
+			StartCoroutine ("CamPositionsDown");							//Dacreasing the Height and Distance of Vehicle Camera.
 			VehicleCam_L2 [0].SetActive (false);							//Height Text "L" Hide.
 			VehicleCam_H2 [0].SetActive (true);								//Height Text "H" Show.
 		}
@@ -84,7 +84,7 @@ public class Car_Cam : MonoBehaviour {
 		if (col.gameObject.tag == "FailCollider")							//Tag Access.
 		{
 			GamePlay.Player_Control.SetActive(false);						//Player Controller Off.
-			StartCoroutine(ControlFreeze1());								//Camera Rotation and Player Freeze.
+			StartCoroutine(ControlFreezeOnFail());							//Camera Rotation and Player Freeze.
 			if (GamePlay.success_canvas == false)							//Check Success for Fail Scenario.
 			{
 				GamePlay.fail_canvas = true;								//Panel for Fail.
@@ -100,7 +100,7 @@ public class Car_Cam : MonoBehaviour {
 		{
 			// Same fail path as the trigger branch, for fail objects with a solid collider.
 			GamePlay.Player_Control.SetActive(false);						//Player Controller Off.
-			StartCoroutine(ControlFreeze1());								//Camera Rotation and Player Freeze.
+			StartCoroutine(ControlFreezeOnFail());							//Camera Rotation and Player Freeze.
 			if (GamePlay.success_canvas == false)							//Check Success for Fail Scenario.
 			{
 				GamePlay.fail_canvas = true;								//Panel for Fail.
@@ -109,7 +109,7 @@ public class Car_Cam : MonoBehaviour {
 		}
 	}
 
-	IEnumerator CamPositions()												//Vehicle Camera Positions on Height pass.
+	IEnumerator CamPositionsUp()											//Vehicle Camera Positions on Height pass.
 	{
 		yield return new WaitForSeconds(0.2f);								//Wait Time.
 		float i = 3.0f;														//Height Limit from Start.
@@ -131,7 +131,7 @@ public class Car_Cam : MonoBehaviour {
 		}
 	}
 	//Vehicle Camera Decrease Positions on Height "H".
-	IEnumerator CamPositions1()												
+	IEnumerator CamPositionsDown()											
 	{
 		yield return new WaitForSeconds(0.2f);								//Wait Time.
 		float i = 20.0f;													//Height Limit from Start.
@@ -163,7 +163,7 @@ public class Car_Cam : MonoBehaviour {
 		gameObject.GetComponent<Rigidbody>().constraints=RigidbodyConstraints.FreezeAll;	//Rigidbody Freeze.
 	}
 	//Freeze Camera and Player on Fail.
-	IEnumerator ControlFreeze1()
+	IEnumerator ControlFreezeOnFail()
 	{
 		yield return new WaitForSeconds(1f);								//Wait Time.
 		CarCam.SetActive(false);											//Main Vehicle Camera Off.
